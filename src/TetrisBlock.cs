@@ -970,15 +970,14 @@ public class TetrisBlock : MonoBehaviour {
 			indicatorArray[j + (appArray.Length -1)*9].gameObject.renderer.material.color = ConstantsClass.CUBE_COLOR;
 		}
 		
-		//rot - which is the number of iterations is automatically plus 3
+		//rot - the number of taps on the current piece
 		int comp = 0;
 		rot++;
 		
 		Color c = appArray[0].c;
-		// Rotates rot + 3 more times from the shape kept in pPoints, so each tap turns the already
-		// turned shape further; with four steps per full turn, 3 extra steps act as one step back.
-		// Changing the count changes which way each tap turns.
-		for(int i = 0; i < rot + 3; i++){
+		// Rotates 3 more times from the shape kept in pPoints, so each tap turns the already turned
+		// shape one quarter-turn further; with four steps per full turn, 3 steps act as one step back.
+		for(int i = 0; i < 3; i++){
 			pPoints = BoxInfo.RotateMatrix(pPoints, 3);
 		}
 		

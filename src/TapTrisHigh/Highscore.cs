@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using TetrixBlocks;
-using TetrixBlocksStore;
 
 namespace TapTrisHigh
 {		
