@@ -218,7 +218,8 @@ public class TetrisBlock : MonoBehaviour {
 			count++;
 			
 		}
-		if(TetrixBlocks.TetrixCheck.CompletelyFilled())
+		// Written only while the card slides in, before a NextLevel tap moves LEVEL_CHOSEN on.
+		if(popupAnim && TetrixBlocks.TetrixCheck.CompletelyFilled())
 			TapTrisHigh.Highscore.UpdateResults(fScore, seconds, GameInfo.LEVEL_CHOSEN+1, GameInfo.TO_TIME, GameInfo.METER_RUSH);
 	}
 

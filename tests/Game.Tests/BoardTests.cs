@@ -165,6 +165,7 @@ public class BoardTests : Play
 		Assert.StartsWith("L1 25 500 \n", Read("Highscores.txt"));
 		Assert.EndsWith("texture next", Show("NextLevel")[0]);
 		Assert.Contains("scene TetrisBlockNormal", Run("tap NextLevel", "wait 1"));
+		Assert.Contains("\nL2 -1 -1\n", Read("Highscores.txt"));
 		Assert.Equal(6 * 4, Show("HighlightBoxes").Length);
 	}
 }
