@@ -76,9 +76,9 @@ public class HowTo : MonoBehaviour
 
         if (Input.GetMouseButtonUp(0))
         {
-			// A press counts as a tap only if it is released within MIN_CLICK_MILL seconds of the
-			// press.
-			if(pressTime <= ConstantsClass.MIN_CLICK_MILL)
+			// A press counts as a tap only if it hit a collider and is released within
+			// MIN_CLICK_MILL seconds of the press.
+			if(timeFrame && pressTime <= ConstantsClass.MIN_CLICK_MILL)
 			{
 				if(tag.Equals("Right") || tag.Equals("Left"))
 				{

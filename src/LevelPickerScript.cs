@@ -108,7 +108,7 @@ public class LevelPickerScript : MonoBehaviour
 		
 		if(Input.GetMouseButtonUp(0))
 		{
-			if (pressTime <= 0.3f) {
+			if (timeFrame && pressTime <= 0.3f) {
 				if (tag.Equals ("Home"))
 					InvokeRepeating ("FadeAway", 0.02f, 0.02f);
 				else if (tag.Equals ("HighlightBoxes"))
@@ -117,6 +117,9 @@ public class LevelPickerScript : MonoBehaviour
 			pressTime = 0;
 			timeFrame = false;
 		}
+		
+		if(timeFrame)
+			pressTime += Time.deltaTime;
 		
 		// esc button
 		if(Input.GetKey(KeyCode.Escape))

@@ -151,7 +151,7 @@ public class MainScreen : MonoBehaviour {
 		{
 			// A release counts only if the press hit a collider and lasted at most 0.3 s. If so,
 			// the buttons start sliding out.
-			if(!tag.Equals(string.Empty))
+			if(timeFrame)
 			{
 				if(pressTime <= 0.3f)
 					animate = true;

@@ -94,7 +94,7 @@ public class ModeAnimation : MonoBehaviour
 		
 		if(Input.GetMouseButtonUp(0))
 		{
-			if(!tag.Equals(string.Empty))
+			if(timeFrame)
 			{
 				if(pressTime <= 0.3f)
 					animate = true;

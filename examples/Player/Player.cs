@@ -1,6 +1,6 @@
 // The program's start, doing the host engine's part: it builds each scene's objects, attaches the
 // scene's script, runs the frames and takes typed commands, one a line, until the input ends or
-// "quit": tap TAG [N], drag PIXELS, key Escape, wait SECONDS, show TAG.
+// "quit": tap TAG [N], touch X Y, drag PIXELS, key Escape, wait SECONDS, show TAG.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -101,6 +101,11 @@ public static class Player
 					Console.WriteLine("refused: " + words[1] + " " + n + " is off the screen");
 					break;
 				}
+				Frame(pointer, true, false, false);
+				Frame(pointer, false, true, false);
+				break;
+			case "touch":
+				pointer = Camera.main.WorldToScreenPoint(new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0));
 				Frame(pointer, true, false, false);
 				Frame(pointer, false, true, false);
 				break;

@@ -79,9 +79,9 @@ namespace TetrixBlocks
 				bool b = true;
 				for (int i = 0; i < n; i++) 
 				{
-					// Checks column 2, the last column only when n is 3. Cells then move toward
-					// higher column indices and column 0 is cleared.
-					if(loc[i, 2] == 1)
+					// Shifts only when the last column is empty. Cells then move toward higher
+					// column indices and column 0 is cleared.
+					if(loc[i, n-1] == 1)
 					{
 						b = false;
 					}

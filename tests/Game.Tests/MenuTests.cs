@@ -48,7 +48,7 @@ public class MenuTests : Play
 	public void StartGameAndHowLoadTheirScenesAndALongPressIsNoTap()
 	{
 		Run("start", "wait 1");
-		Assert.DoesNotContain("scene", Run("drag 0", "wait 1"));
+		Assert.DoesNotContain("scene", Run("drag 0", "wait 1", "touch -12 0", "wait 1"));
 		Assert.Contains("scene Modes", Run("tap StartGame", "wait 1"));
 		Assert.Contains("scene HowToPlay", Run("start", "wait 1", "tap How", "wait 1"));
 	}
@@ -61,7 +61,7 @@ public class MenuTests : Play
 	public void ModePickerOpensTheChosenMode(string command, string scene, int cells)
 	{
 		Save("Data.txt", "true 3 2 true");
-		Run("start", "wait 1", "tap StartGame", "wait 1");
+		Run("start", "wait 1", "tap StartGame", "wait 1", "drag 0", "touch -12 -8");
 		Assert.Contains(scene, Run(command, "wait 1"));
 		Assert.Equal(cells, Show("HighlightBoxes").Length);
 	}
@@ -84,7 +84,7 @@ public class MenuTests : Play
 	{
 		Run("start", "wait 1", "tap How", "wait 1.5");
 		Assert.EndsWith("texture Game2_1", Show("Picture")[0]);
-		Run("tap Right", "wait 1.5");
+		Run("tap Right", "wait 1.5", "drag 0", "wait 1.5");
 		Assert.EndsWith("texture Game2_2", Show("Picture")[0]);
 		Run("tap Left", "wait 1.5", "tap Left", "wait 1.5");
 		Assert.EndsWith("texture Game2_1", Show("Picture")[0]);

@@ -61,9 +61,12 @@ namespace ElsaTix.RandomArray
 			return new ElsaTixs (randomNum (6) + 1, ConstantsClass.APPS_COLOR_ARRAY [randomNum (colorMax)]);	
 		}
 	
+		// One generator for the queue's life: generators made in quick succession share a
+		// clock seed and return the same numbers.
+		private System.Random random = new System.Random ();
+	
 		private int randomNum(int max)
 		{
-			var random = new System.Random ();
 			return random.Next (max);
 		}
 	
