@@ -8,10 +8,10 @@ using UnityEngine;
 public class HowTo : MonoBehaviour
 {
 	/// <summary>
-	/// Hides Component.tag. It holds the tag of the collider pressed last.
+	/// The tag of the collider pressed last.
 	/// </summary>
-	private string tag = string.Empty;
-	private int i = 0;
+	private string pressedTag = string.Empty;
+	private int picture = 0;
 	private float cShader = 1;
 	private float pressTime = 0;
 	//If true, starts the time calulator
@@ -69,7 +69,7 @@ public class HowTo : MonoBehaviour
         {
             if(Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit))
             {
-                this.tag = hit.collider.tag;
+                pressedTag = hit.collider.tag;
 				timeFrame = true;
             }
         }
@@ -80,26 +80,26 @@ public class HowTo : MonoBehaviour
 			// MIN_CLICK_MILL seconds of the press.
 			if(timeFrame && pressTime <= ConstantsClass.MIN_CLICK_MILL)
 			{
-				if(tag.Equals("Right") || tag.Equals("Left"))
+				if(pressedTag.Equals("Right") || pressedTag.Equals("Left"))
 				{
-					if(tag.Equals("Right"))
+					if(pressedTag.Equals("Right"))
 					{
-						i+=1;
+						picture+=1;
 					}
 					else
 					{
 						// The index never goes below 0. Right has no upper limit because the
 						// picture number wraps by modulo when loaded.
-						if(i != 0)
+						if(picture != 0)
 						{
-							i-=1;
+							picture-=1;
 						}
 					}
 					// The picture stays blank until the flip ends and the next texture loads.
 					pictureTexture.guiTexture.texture = null;
 					completeRotate = false;
 				}	
-				if(tag.Equals("Home"))
+				if(pressedTag.Equals("Home"))
 				{
 					InvokeRepeating("FadeAway", 0.02f, 0.02f);
 				}
@@ -113,11 +113,11 @@ public class HowTo : MonoBehaviour
 	{ 
 		if(completeRotate == false)
 		{
-			if(tag.Equals("Right"))
+			if(pressedTag.Equals("Right"))
 			{
 				pictureObj.transform.Rotate(0, 180*Time.deltaTime, 0);
 			}	
-			else if(tag.Equals("Left"))
+			else if(pressedTag.Equals("Left"))
 			{
 				pictureObj.transform.Rotate( 0,180*Time.deltaTime,0);
 			}
@@ -128,8 +128,8 @@ public class HowTo : MonoBehaviour
 		{
 			completeRotate = true;
 			pictureObj.gameObject.transform.localRotation = Quaternion.Euler(0,0,0);
-			// Pictures are numbered 1..MAX_PICTURES. For example, i=7 loads "Textures/Game2_3".
-			Texture2D material = (Texture2D)Resources.Load("Textures/Game2_" + ((i%ConstantsClass.MAX_PICTURES) + 1).ToString());
+			// Pictures are numbered 1..MAX_PICTURES. For example, picture=7 loads "Textures/Game2_3".
+			Texture2D material = (Texture2D)Resources.Load("Textures/Game2_" + ((picture%ConstantsClass.MAX_PICTURES) + 1).ToString());
 			pictureTexture.guiTexture.texture = material;
 		}
 	}

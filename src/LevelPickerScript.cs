@@ -10,12 +10,12 @@ public class LevelPickerScript : MonoBehaviour
 	public const float PUSH_IN_Y = 4.55f;
 	public const float DISTANCE = 4f;
 
-	private int theNum;
+	private int unlockedCount;
 	private float pressTime;
 	private bool timeFrame;
 	private GameObject lvlObj;
 	private GameObject shaderObj;
-	private string tag = string.Empty;
+	private string pressedTag = string.Empty;
 	private float cShader = 1f;
 
 	// Use this for initialization
@@ -54,16 +54,16 @@ public class LevelPickerScript : MonoBehaviour
 		string text = write.readStringFromFile("Data.txt");
 				
 		if(!GameInfo.TO_TIME)
-			theNum = int.Parse(text.Split(' ')[1]);
+			unlockedCount = int.Parse(text.Split(' ')[1]);
 		else
-			theNum = int.Parse(text.Split(' ')[2]);
+			unlockedCount = int.Parse(text.Split(' ')[2]);
 	}
 	
 	#region Initialization of Level Boxes
 	
 	/// <summary>
 	/// Lays boxes out row by row, five per row, starting at (-8, 4.55) and stepping 4 units. For
-	/// example, the seventh box sits at x=-4, y=0.55. Stops after theNum boxes, and a row also
+	/// example, the seventh box sits at x=-4, y=0.55. Stops after unlockedCount boxes, and a row also
 	/// stops at the tenth box.
 	/// </summary>
 	private void InitializeLevelCubes()
@@ -82,9 +82,9 @@ public class LevelPickerScript : MonoBehaviour
 				// at Game1_1.
 				TetrixBlocks.CreateIndicators.DrawSquares(x,y,3f,3f,ConstantsClass.BOXES_COLOR[level%counter],"HighlightBoxes",data+(level+1));
 				level++;
-				if(level == theNum || level == 10) break;
+				if(level == unlockedCount || level == 10) break;
 			}
-			if(level == theNum) break;
+			if(level == unlockedCount) break;
 		}
 	}
 	
@@ -101,7 +101,7 @@ public class LevelPickerScript : MonoBehaviour
 			if(Physics.Raycast(ray, out hit))
 			{
 				lvlObj = hit.collider.gameObject;
-				tag = hit.collider.tag;
+				pressedTag = hit.collider.tag;
 				timeFrame = true;
 			}
 		}
@@ -109,9 +109,9 @@ public class LevelPickerScript : MonoBehaviour
 		if(Input.GetMouseButtonUp(0))
 		{
 			if (timeFrame && pressTime <= 0.3f) {
-				if (tag.Equals ("Home"))
+				if (pressedTag.Equals ("Home"))
 					InvokeRepeating ("FadeAway", 0.02f, 0.02f);
-				else if (tag.Equals ("HighlightBoxes"))
+				else if (pressedTag.Equals ("HighlightBoxes"))
 					SearchObject ();
 			}
 			pressTime = 0;
@@ -127,7 +127,7 @@ public class LevelPickerScript : MonoBehaviour
 			InvokeRepeating("FadeAway", 0.02f, 0.02f);
 			// Escape is read on every frame while held, so FadeAway may be scheduled more than
 			// once. This tag sends the load back to Modes.
-			tag = "Home";
+			pressedTag = "Home";
 		}
 	}
 	
@@ -181,9 +181,9 @@ public class LevelPickerScript : MonoBehaviour
 			// Called without a name, this stops every repeating call on this script, including
 			// repeated FadeAway schedules.
 			CancelInvoke();
-			if (tag.Equals ("Home"))
+			if (pressedTag.Equals ("Home"))
 				Application.LoadLevel ("Modes");
-			else if (tag.Equals ("HighlightBoxes"))
+			else if (pressedTag.Equals ("HighlightBoxes"))
 				Application.LoadLevel ("TetrisBlockNormal");
 		}
 		cShader += 0.03f;

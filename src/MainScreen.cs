@@ -11,7 +11,7 @@ public class MainScreen : MonoBehaviour {
 	private float pressTime;
 	private bool animate;
 	private bool timeFrame;
-	private string tag = string.Empty;
+	private string pressedTag = string.Empty;
 	private bool startup = true;
 	
 	// Use this for initialization
@@ -142,7 +142,7 @@ public class MainScreen : MonoBehaviour {
 			
 			if(Physics.Raycast(ray, out hit))
 			{
-				tag = hit.collider.tag;
+				pressedTag = hit.collider.tag;
 				timeFrame = true;
 			}
 		}
@@ -161,7 +161,7 @@ public class MainScreen : MonoBehaviour {
 			
 			// Scores, Facebook, Full and Sound act in place instead of changing scene. They clear
 			// animate and tag so the buttons stay put.
-			if(tag.Equals(ConstantsClass.TAG_ARRAY[1]))
+			if(pressedTag.Equals(ConstantsClass.TAG_ARRAY[1]))
 			{
 				WriteData write = new WriteData ();
 				string text = write.readStringFromFile("Highscores.txt");
@@ -171,42 +171,42 @@ public class MainScreen : MonoBehaviour {
 				context.Call("StartScores",text);
 				
 				animate = false;
-				tag = string.Empty;
+				pressedTag = string.Empty;
 			}
 			
 			#endregion
 			
 			#region FB connection
 			
-			if(tag.Equals("Facebook"))
+			if(pressedTag.Equals("Facebook"))
 			{
 				AndroidJavaClass ajClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 				AndroidJavaObject context = ajClass.GetStatic<AndroidJavaObject>("currentActivity");
 				context.Call("StartConnection", string.Empty);
 				
 				animate = false;
-				tag = string.Empty;
+				pressedTag = string.Empty;
 			}
 			
 			#endregion
 			
 			#region Full paid game, link play store
 			
-			if(tag.Equals("Full"))
+			if(pressedTag.Equals("Full"))
 			{
 				AndroidJavaClass ajClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 				AndroidJavaObject context = ajClass.GetStatic<AndroidJavaObject>("currentActivity");
 				context.Call("LinkToFull", "h");
 				
 				animate = false;
-				tag = string.Empty;
+				pressedTag = string.Empty;
 			}
 			
 			#endregion
 			
 			#region Sound option
 			
-			if(tag.Equals("Sound"))
+			if(pressedTag.Equals("Sound"))
 			{
 				AndroidJavaClass ajClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 				AndroidJavaObject context = ajClass.GetStatic<AndroidJavaObject>("currentActivity");
@@ -230,7 +230,7 @@ public class MainScreen : MonoBehaviour {
 				}
 				
 				animate = false;
-				tag = string.Empty;
+				pressedTag = string.Empty;
 			}
 			
 			#endregion
@@ -314,7 +314,7 @@ public class MainScreen : MonoBehaviour {
 			
 			if(obj.gameObject.transform.position.x <= -21.1f)
 			{
-				LoadDiffPage(this.tag);
+				LoadDiffPage(pressedTag);
 			}
 		}
 		

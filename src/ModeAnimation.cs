@@ -9,7 +9,7 @@ public class ModeAnimation : MonoBehaviour
 	private float pressTime;
 	private bool animate;
 	private bool timeFrame;
-	private string tag = string.Empty;
+	private string pressedTag = string.Empty;
 	private bool startup = true;
 	
 	// Use this for initialization
@@ -72,7 +72,7 @@ public class ModeAnimation : MonoBehaviour
 		if(Input.GetKey(KeyCode.Escape))
 		{
 			animate = true;
-			tag = "Home";
+			pressedTag = "Home";
 		}
 	}
 	
@@ -87,7 +87,7 @@ public class ModeAnimation : MonoBehaviour
 			
 			if(Physics.Raycast(ray, out hit))
 			{
-				tag = hit.collider.tag;
+				pressedTag = hit.collider.tag;
 				timeFrame = true;
 			}
 		}
@@ -181,7 +181,7 @@ public class ModeAnimation : MonoBehaviour
 			
 			if(obj.gameObject.transform.position.x <= -21.1f)
 			{
-				LoadDiffPage(this.tag);
+				LoadDiffPage(pressedTag);
 			}
 		}
 		

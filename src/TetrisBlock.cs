@@ -371,7 +371,7 @@ public class TetrisBlock : MonoBehaviour {
 		// = 1.385 and gapSize = 13/8 - 0.21 + 0.03 = 1.445.
 		boxSize = axis/seperationY - 0.03f*seperationY;
 		gapSize = axis/seperationY - 0.03f*(seperationY-1) + 0.03f;
-		float newScence = gapSize/2f;
+		float halfGap = gapSize/2f;
 		
 		for(int x = 0; x < seperationX; x ++){
 			
@@ -384,10 +384,10 @@ public class TetrisBlock : MonoBehaviour {
 				if(y+1 != seperationY){
 					// Thin background-coloured strips are drawn between cells, but never after the
 					// last row or column.
-					CreateIndicators.DrawSquares(posX, posY-newScence, boxSize+0.075f, 0.075f, ConstantsClass.BG_COLOR, "Seperators");
+					CreateIndicators.DrawSquares(posX, posY-halfGap, boxSize+0.075f, 0.075f, ConstantsClass.BG_COLOR, "Seperators");
 				}
 				if(x+1 != seperationX){
-					CreateIndicators.DrawSquares(posX+newScence, posY, 0.075f, boxSize, ConstantsClass.BG_COLOR, "Seperators");
+					CreateIndicators.DrawSquares(posX+halfGap, posY, 0.075f, boxSize, ConstantsClass.BG_COLOR, "Seperators");
 				}
 			}
 			
@@ -479,12 +479,12 @@ public class TetrisBlock : MonoBehaviour {
 		
 		// The slider width scales inversely with the grid span: the wider the grid, the shorter
 		// the bar.
-		float boxSize1 = (float)Math.Abs(Math.Pow(26.7f,2)/(GetFarthestX() - GetClosestX())); 
+		float sliderWidth = (float)Math.Abs(Math.Pow(26.7f,2)/(GetFarthestX() - GetClosestX())); 
 		// The starting right edge of the grid is kept so the slider offset can be measured from
 		// it.
 		this.sliderDiff = GetFarthestX();
 
-		CreateIndicators.DrawSquares(0f, -9.8f, boxSize1, .1f, new Color(0f, 0f, 0f, 0f), "Slider");
+		CreateIndicators.DrawSquares(0f, -9.8f, sliderWidth, .1f, new Color(0f, 0f, 0f, 0f), "Slider");
 	}
 	
 	private void InitializeSquareMarks(){
@@ -702,9 +702,9 @@ public class TetrisBlock : MonoBehaviour {
 		float pos = float.MinValue;
 		GameObject[] objs = GameObject.FindGameObjectsWithTag("HighlightBoxes");
 		foreach(GameObject obj in objs){
-			float channel = obj.transform.position.x;
-			if(channel > pos){
-				pos = channel;
+			float x = obj.transform.position.x;
+			if(x > pos){
+				pos = x;
 			}
 		}
 		return pos;
@@ -714,9 +714,9 @@ public class TetrisBlock : MonoBehaviour {
 		float pos = float.MaxValue;
 		GameObject[] objs = GameObject.FindGameObjectsWithTag("HighlightBoxes");
 		foreach(GameObject obj in objs){
-			float channel = obj.transform.position.x;
-			if(channel < pos){
-				pos = channel;
+			float x = obj.transform.position.x;
+			if(x < pos){
+				pos = x;
 			}
 		}
 		return pos;
@@ -1042,7 +1042,7 @@ public class TetrisBlock : MonoBehaviour {
 		}
 
 		
-		int er = 0;
+		int boxIndex = 0;
 		int position = 0;
 		
 		GameObject[] boxes = GameObject.FindGameObjectsWithTag("HighlightBoxes");
@@ -1052,7 +1052,7 @@ public class TetrisBlock : MonoBehaviour {
 				// Shifts the tapped cell up by the marker's row offset so the piece lands with its
 				// marked cell under the finger; this relies on HighlightBoxes being returned in
 				// the order they were created, column by column.
-				position = er-height;
+				position = boxIndex-height;
 				if(position < 0){
 					break;
 				}else{
@@ -1062,7 +1062,7 @@ public class TetrisBlock : MonoBehaviour {
 				break;
 			}
 			
-			er++;
+			boxIndex++;
 		}
 		
 		

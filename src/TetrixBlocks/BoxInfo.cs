@@ -21,16 +21,15 @@ namespace TetrixBlocks
 			/// <param name="gObj">Game object</param>
 			public static int CheckNullTimes(GameObject[] gObj)
 			{
-				// Counts the non-null entries, despite the variable name.
-				int nullTimes = 0;
+				int nonNullTimes = 0;
 				foreach (GameObject g in gObj) 
 				{
 					if(g != null)
 					{
-						nullTimes ++;
+						nonNullTimes ++;
 					}
 				}
-				return nullTimes;
+				return nonNullTimes;
 			}
 			
 			/// <summary>
