@@ -108,7 +108,7 @@ public class LevelPickerScript : MonoBehaviour
 		
 		if(Input.GetMouseButtonUp(0))
 		{
-			if (timeFrame && pressTime <= 0.3f) {
+			if (timeFrame && pressTime <= ConstantsClass.MIN_CLICK_MILL) {
 				if (pressedTag.Equals ("Home"))
 					InvokeRepeating ("FadeAway", 0.02f, 0.02f);
 				else if (pressedTag.Equals ("HighlightBoxes"))

@@ -153,7 +153,7 @@ public class MainScreen : MonoBehaviour {
 			// the buttons start sliding out.
 			if(timeFrame)
 			{
-				if(pressTime <= 0.3f)
+				if(pressTime <= ConstantsClass.MIN_CLICK_MILL)
 					animate = true;
 			}
 			

@@ -96,7 +96,7 @@ public class ModeAnimation : MonoBehaviour
 		{
 			if(timeFrame)
 			{
-				if(pressTime <= 0.3f)
+				if(pressTime <= ConstantsClass.MIN_CLICK_MILL)
 					animate = true;
 			}
 			

@@ -355,8 +355,8 @@ public class TetrisBlock : MonoBehaviour {
 	
 	private void InitializeHighlightBoxes(){
 		
-		float yAxis = 4.15f;
-		float axis = 16.5f;
+		float yAxis = ConstantsClass.Y_PUSH_IN;
+		float axis = ConstantsClass.AVAILABLE_HEIGHT;
 
 		switch(seperationY){
 		case 4: axis = 11f; yAxis = 3.15f; break;
@@ -364,20 +364,20 @@ public class TetrisBlock : MonoBehaviour {
 		case 6: axis = 12f; yAxis = 3.15f; break;
 		case 7: axis = 12.5f; yAxis = 3.9f; break;
 		case 8: axis = 13f; yAxis = 3.9f; break;
-		default: axis = 16.5f; break;
+		default: axis = ConstantsClass.AVAILABLE_HEIGHT; break;
 		}
 
 		// Fits seperationY cells into the height given by axis: with 8 rows, boxSize = 13/8 - 0.24
 		// = 1.385 and gapSize = 13/8 - 0.21 + 0.03 = 1.445.
-		boxSize = axis/seperationY - 0.03f*seperationY;
-		gapSize = axis/seperationY - 0.03f*(seperationY-1) + 0.03f;
+		boxSize = axis/seperationY - ConstantsClass.SEPERATOR_GAP*seperationY;
+		gapSize = axis/seperationY - ConstantsClass.SEPERATOR_GAP*(seperationY-1) + ConstantsClass.SEPERATOR_GAP;
 		float halfGap = gapSize/2f;
 		
 		for(int x = 0; x < seperationX; x ++){
 			
 			for(int y = 0; y < seperationY;y ++){			
 				
-				float posX = -10.55f + x*(gapSize);
+				float posX = ConstantsClass.X_PUSH_IN + x*(gapSize);
 				float posY = yAxis - y*gapSize;
 				CreateIndicators.DrawSquares(posX, posY, boxSize, boxSize, ConstantsClass.CUBE_COLOR, "HighlightBoxes");
 				
@@ -479,12 +479,12 @@ public class TetrisBlock : MonoBehaviour {
 		
 		// The slider width scales inversely with the grid span: the wider the grid, the shorter
 		// the bar.
-		float sliderWidth = (float)Math.Abs(Math.Pow(26.7f,2)/(GetFarthestX() - GetClosestX())); 
+		float sliderWidth = (float)Math.Abs(Math.Pow(ConstantsClass.SLIDER_CONSTANT,2)/(GetFarthestX() - GetClosestX())); 
 		// The starting right edge of the grid is kept so the slider offset can be measured from
 		// it.
 		this.sliderDiff = GetFarthestX();
 
-		CreateIndicators.DrawSquares(0f, -9.8f, sliderWidth, .1f, new Color(0f, 0f, 0f, 0f), "Slider");
+		CreateIndicators.DrawSquares(0f, ConstantsClass.SLIDER_Y, sliderWidth, ConstantsClass.SLIDER_HEIGHT, new Color(0f, 0f, 0f, 0f), "Slider");
 	}
 	
 	private void InitializeSquareMarks(){
@@ -495,18 +495,18 @@ public class TetrisBlock : MonoBehaviour {
 			
 			for(int j = 3; j > 0; j--){
 				
-				CreateIndicators.DrawSquares(-2.5f+5.0f*i-1f*j, 6.9f, .948f, .948f, new Color(1f, 1f, 1f), "Indicators");
-				CreateIndicators.DrawSquares(-2.5f+5.0f*i-1f*j, 7.9f, .948f, .948f, new Color(1f, 1f, 1f), "Indicators");
-				CreateIndicators.DrawSquares(-2.5f+5.0f*i-1f*j, 8.9f, .948f, .948f, new Color(1f, 1f, 1f), "Indicators");
+				CreateIndicators.DrawSquares(ConstantsClass.INDICATOR_SMALL_SQUARE_X+ConstantsClass.INDICATOR_SMALL_CONSTANT*i-1f*j, ConstantsClass.INDICATOR_SMALL_SQUARE_Y, .948f, .948f, new Color(1f, 1f, 1f), "Indicators");
+				CreateIndicators.DrawSquares(ConstantsClass.INDICATOR_SMALL_SQUARE_X+ConstantsClass.INDICATOR_SMALL_CONSTANT*i-1f*j, 7.9f, .948f, .948f, new Color(1f, 1f, 1f), "Indicators");
+				CreateIndicators.DrawSquares(ConstantsClass.INDICATOR_SMALL_SQUARE_X+ConstantsClass.INDICATOR_SMALL_CONSTANT*i-1f*j, 8.9f, .948f, .948f, new Color(1f, 1f, 1f), "Indicators");
 			}
 			
 		}
 		
 		for(int i = 2; i >=0; i--){
 			
-			CreateIndicators.DrawSquares(-2.7f-1.3f*i, 5.9f, 1.23f, 1.23f, new Color(1f, 1f, 1f), "Indicators");
-			CreateIndicators.DrawSquares(-2.7f-1.3f*i, 7.2f, 1.23f, 1.23f, new Color(1f, 1f, 1f), "Indicators");
-			CreateIndicators.DrawSquares(-2.7f-1.3f*i, 8.5f, 1.23f, 1.23f, new Color(1f, 1f, 1f), "Indicators");
+			CreateIndicators.DrawSquares(ConstantsClass.INDICATOR_SQUARE_X-1.3f*i, ConstantsClass.INDICATOR_SQUARE_Y, 1.23f, 1.23f, new Color(1f, 1f, 1f), "Indicators");
+			CreateIndicators.DrawSquares(ConstantsClass.INDICATOR_SQUARE_X-1.3f*i, 7.2f, 1.23f, 1.23f, new Color(1f, 1f, 1f), "Indicators");
+			CreateIndicators.DrawSquares(ConstantsClass.INDICATOR_SQUARE_X-1.3f*i, 8.5f, 1.23f, 1.23f, new Color(1f, 1f, 1f), "Indicators");
 		}
 	}
 	
@@ -648,7 +648,7 @@ public class TetrisBlock : MonoBehaviour {
 			pressTime += Time.deltaTime;
 			// A press counts as a drag only after 0.3 s; a shorter press counts as a tap when it
 			// is released.
-			if(pressTime >= 0.3f){
+			if(pressTime >= ConstantsClass.MIN_CLICK_MILL){
 				MoveBoxes();
 			}
 		}
@@ -661,7 +661,7 @@ public class TetrisBlock : MonoBehaviour {
 		}
 
 		if(Input.GetMouseButtonUp(0) && isDragged){
-			if(pressTime < 0.3f){
+			if(pressTime < ConstantsClass.MIN_CLICK_MILL){
 				DoClickActions();
 			}
 			pressTime = 0.0f;
@@ -682,19 +682,19 @@ public class TetrisBlock : MonoBehaviour {
 		// dragging left only while the left edge is still at or below -10.55. This keeps the grid
 		// from scrolling past its ends.
 		if(diffX > 0){
-			boundary = GetFarthestX() >= 11.85f;
+			boundary = GetFarthestX() >= ConstantsClass.SLIDER_MAX_POSITION;
 		}
 
 		if(diffX < 0){
-			boundary = GetClosestX() <= -10.55f;
+			boundary = GetClosestX() <= ConstantsClass.X_PUSH_IN;
 		}
 		
 		if(boundary){
 			// Scrolling moves by 0.004 units per pixel from the press point and repeats every
 			// frame, so a held drag keeps scrolling faster the farther it goes.
-			MoveThings("Seperators", diffX*0.004f);
-			MoveThings("HighlightBoxes", diffX*0.004f);
-			sliderPosition.transform.position = new Vector3((sliderDiff - GetFarthestX())/26.7f, sliderPosition.transform.position.y, 0.0f);
+			MoveThings("Seperators", diffX*ConstantsClass.RATIO_MOUSE_BOX);
+			MoveThings("HighlightBoxes", diffX*ConstantsClass.RATIO_MOUSE_BOX);
+			sliderPosition.transform.position = new Vector3((sliderDiff - GetFarthestX())/ConstantsClass.SLIDER_CONSTANT, sliderPosition.transform.position.y, 0.0f);
 		}
 	}
 

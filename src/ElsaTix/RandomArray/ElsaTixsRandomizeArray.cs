@@ -57,8 +57,7 @@ namespace ElsaTix.RandomArray
 		private ElsaTixs getNewElsaTixs()
 		{
 			int colorMax = ConstantsClass.APPS_COLOR_ARRAY.Length;
-			// The range 1..6 must stay in step with MAX_RECT_TYPE.
-			return new ElsaTixs (randomNum (6) + 1, ConstantsClass.APPS_COLOR_ARRAY [randomNum (colorMax)]);	
+			return new ElsaTixs (randomNum (ConstantsClass.MAX_RECT_TYPE) + 1, ConstantsClass.APPS_COLOR_ARRAY [randomNum (colorMax)]);	
 		}
 	
 		// One generator for the queue's life: generators made in quick succession share a
