@@ -129,8 +129,7 @@ public class HowTo : MonoBehaviour
 			completeRotate = true;
 			pictureObj.gameObject.transform.localRotation = Quaternion.Euler(0,0,0);
 			// Pictures are numbered 1..MAX_PICTURES. For example, picture=7 loads "Textures/Game2_3".
-			Texture2D material = (Texture2D)Resources.Load("Textures/Game2_" + ((picture%ConstantsClass.MAX_PICTURES) + 1).ToString());
-			pictureTexture.guiTexture.texture = material;
+			pictureTexture.guiTexture.texture = (Texture2D)Resources.Load("Textures/Game2_" + ((picture%ConstantsClass.MAX_PICTURES) + 1));
 		}
 	}
 	

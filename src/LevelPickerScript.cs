@@ -160,7 +160,7 @@ public class LevelPickerScript : MonoBehaviour
 		// when using the Diffuse Shader for probably more better than the Transparent\Diffuse Shader
 		shaderObj.renderer.material.color = new Color (240f/255, 240f/255, 240f/255, cShader);
 		
-		if((double)cShader <= 0)
+		if(cShader <= 0)
 		{
 			CancelInvoke("FadeIn");
 			cShader = 0;

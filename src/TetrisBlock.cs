@@ -50,7 +50,7 @@ public class TetrisBlock : MonoBehaviour {
 		moveUp = true,
 		clickable, isDragged=false;
 
-	ElsaTix.RandomArray.ElsaTixsRandomizeArray randomAppArray;
+	ElsaTixsRandomizeArray randomAppArray;
 
 	private float origX = -1.0f;
 
@@ -71,7 +71,7 @@ public class TetrisBlock : MonoBehaviour {
 		}
 
 		GameObject soundGame = GameObject.FindGameObjectWithTag("Sound");
-		if( SoundRecord.UpdateSound.SoundRead().Contains("true")){
+		if( UpdateSound.SoundRead().Contains("true")){
 			jo.Call("StartMusic", "h");
 			soundGame.guiTexture.texture = (Texture2D)Resources.Load("Textures/Game_06");
 		}else{
@@ -219,7 +219,7 @@ public class TetrisBlock : MonoBehaviour {
 			
 		}
 		// Written only while the card slides in, before a NextLevel tap moves LEVEL_CHOSEN on.
-		if(popupAnim && TetrixBlocks.TetrixCheck.CompletelyFilled())
+		if(popupAnim && TetrixCheck.CompletelyFilled())
 			TapTrisHigh.Highscore.UpdateResults(fScore, seconds, GameInfo.LEVEL_CHOSEN+1, GameInfo.TO_TIME, GameInfo.METER_RUSH);
 	}
 
@@ -511,7 +511,7 @@ public class TetrisBlock : MonoBehaviour {
 	}
 	
 	private void DrawSequence(){
-		ElsaTix.Main.ElsaTixs[] appArray = randomAppArray.colorArray;
+		ElsaTixs[] appArray = randomAppArray.colorArray;
 		for(int i = appArray.Length-1; i >=0 ; i--){
 			pPoints = CreateIndicators.ShiftLeft(CreateIndicators.ShiftUp(appArray[i].type, 3), 3);
 			
@@ -564,9 +564,9 @@ public class TetrisBlock : MonoBehaviour {
 		
 		string values = string.Empty;
 		string fileName = "Indicators.txt";
-		ElsaTix.Main.ElsaTixs[] appArray = randomAppArray.colorArray;
+		ElsaTixs[] appArray = randomAppArray.colorArray;
 		
-		foreach(ElsaTix.Main.ElsaTixs app in appArray){
+		foreach(ElsaTixs app in appArray){
 			values += app.chosen + "," + app.c.r + "," + app.c.g + "," + app.c.b + "," + app.c.a + "\n";
 		}
 
@@ -779,11 +779,11 @@ public class TetrisBlock : MonoBehaviour {
 						audio.PlayOneShot(ac);
 					}						
 					
-					if(TetrixBlocks.TetrixCheck.CompletelyFilled ()){
+					if(TetrixCheck.CompletelyFilled ()){
 						// Unlocks the next level only once, and only when this level is the
 						// highest one unlocked; replaced stops the NextLevel and ReturnHome paths
 						// from writing the unlock again.
-						if(TetrixBlocks.TetrixCheck.CompletelyFilled() && GameInfo.LEVEL_CHOSEN < 19 && 
+						if(TetrixCheck.CompletelyFilled() && GameInfo.LEVEL_CHOSEN < 19 && 
 						   GameInfo.LEVEL_CHOSEN +1 > GetMaxString()){
 						   
 							replaced = true;
@@ -853,7 +853,7 @@ public class TetrisBlock : MonoBehaviour {
 					{
 						InvokeRepeating("FadeObj", 0.02f, 0.02f);
 						
-						if(TetrixBlocks.TetrixCheck.CompletelyFilled() && GameInfo.LEVEL_CHOSEN < 19){
+						if(TetrixCheck.CompletelyFilled() && GameInfo.LEVEL_CHOSEN < 19){
 							// Skips the unlock when the tap on completion already wrote it.
 							if(GameInfo.LEVEL_CHOSEN + 1 > GetMaxString() && !replaced){
 								ReplaceStrings((GameInfo.LEVEL_CHOSEN + 2).ToString());
@@ -868,7 +868,7 @@ public class TetrisBlock : MonoBehaviour {
 						// of resuming this one.
 						RemoveIndicatorsAndMazeData();
 					}else{
-						if(name.Equals("ReturnHome") && TetrixBlocks.TetrixCheck.CompletelyFilled() && GameInfo.LEVEL_CHOSEN < 19 &&
+						if(name.Equals("ReturnHome") && TetrixCheck.CompletelyFilled() && GameInfo.LEVEL_CHOSEN < 19 &&
 						   GameInfo.LEVEL_CHOSEN +1 > GetMaxString()){
 							replaced = true;
 							
@@ -885,8 +885,6 @@ public class TetrisBlock : MonoBehaviour {
 					
 					
 				}else if(name.Equals("Sound1")){
-					
-					string s = string.Empty;
 					
 					GameObject sound = GameObject.FindGameObjectWithTag("Sound1");
 					soundOn = !soundOn;
@@ -1141,10 +1139,9 @@ public class TetrisBlock : MonoBehaviour {
 			int count = 0;
 			foreach(string t in soundButtons){
 				GameObject obj = GameObject.FindGameObjectWithTag(t);
-				GameObject sound1 = GameObject.FindGameObjectWithTag("Sound");
 				
 				if(count == 0){
-					if(!SoundRecord.UpdateSound.SoundRead().Contains("true")){
+					if(!UpdateSound.SoundRead().Contains("true")){
 						obj.renderer.material.SetTexture("_MainTex", (Texture2D)Resources.Load ("Textures/Game_02"));
 					}else{
 						obj.renderer.material.SetTexture("_MainTex", (Texture2D)Resources.Load ("Textures/" + images[count]));
@@ -1202,9 +1199,7 @@ public class TetrisBlock : MonoBehaviour {
 			
 			home.gameObject.transform.position = new Vector3(3.9f, 0.41f, 0.0f);
 			
-			string[] soundButtons1 = new string[]{"Sound1", "Home1", "Return1"};
-			
-			foreach(string t in soundButtons1){
+			foreach(string t in soundButtons){
 				GameObject obj = GameObject.FindGameObjectWithTag(t);
 				obj.gameObject.transform.position = new Vector3(obj.transform.position.x, obj.transform.position.y, 5.0f);
 			}

@@ -1,7 +1,4 @@
-using System;
 using UnityEngine;
-using ElsaTix;
-using TetrixBlocks;
 
 namespace TetrixBlocks
 {

@@ -38,8 +38,7 @@ namespace TetrixBlocks
         		theQuad.gameObject.renderer.material.color = c;
 				// When no resource exists at this path the cast yields null, and the quad keeps
 				// only its colour.
-				Texture2D material = (Texture2D)(Resources.Load(text));
-				theQuad.gameObject.renderer.material.SetTexture("_MainTex", material);
+				theQuad.gameObject.renderer.material.SetTexture("_MainTex", (Texture2D)Resources.Load(text));
 	    	}
 			
 			public static int[,] ShiftUp(int[,] loc, int n)

@@ -14,7 +14,7 @@ namespace ElsaTix.RandomArray
 		public ElsaTixsRandomizeArray (int length)
 		{
 			this.length = length;
-			this.colorArray = new ElsaTix.Main.ElsaTixs [length];
+			this.colorArray = new ElsaTixs [length];
 		}
 	
 		public int length {get;set;}
