@@ -784,7 +784,7 @@ public class TetrisBlock : MonoBehaviour {
 						// highest one unlocked; replaced stops the NextLevel and ReturnHome paths
 						// from writing the unlock again.
 						if(TetrixCheck.CompletelyFilled() && GameInfo.LEVEL_CHOSEN < 19 && 
-						   GameInfo.LEVEL_CHOSEN +1 > GetMaxString()){
+						   GameInfo.LEVEL_CHOSEN +1 > GetMaxLevel()){
 						   
 							replaced = true;
 							ReplaceStrings ((GameInfo.LEVEL_CHOSEN + 2).ToString());
@@ -855,7 +855,7 @@ public class TetrisBlock : MonoBehaviour {
 						
 						if(TetrixCheck.CompletelyFilled() && GameInfo.LEVEL_CHOSEN < 19){
 							// Skips the unlock when the tap on completion already wrote it.
-							if(GameInfo.LEVEL_CHOSEN + 1 > GetMaxString() && !replaced){
+							if(GameInfo.LEVEL_CHOSEN + 1 > GetMaxLevel() && !replaced){
 								ReplaceStrings((GameInfo.LEVEL_CHOSEN + 2).ToString());
 							}
 							GameInfo.LEVEL_CHOSEN++;
@@ -869,7 +869,7 @@ public class TetrisBlock : MonoBehaviour {
 						RemoveIndicatorsAndMazeData();
 					}else{
 						if(name.Equals("ReturnHome") && TetrixCheck.CompletelyFilled() && GameInfo.LEVEL_CHOSEN < 19 &&
-						   GameInfo.LEVEL_CHOSEN +1 > GetMaxString()){
+						   GameInfo.LEVEL_CHOSEN +1 > GetMaxLevel()){
 							replaced = true;
 							
 							ReplaceStrings ((GameInfo.LEVEL_CHOSEN + 2).ToString());
@@ -914,7 +914,7 @@ public class TetrisBlock : MonoBehaviour {
 		}  
 	}
 	
-	private int GetMaxString(){
+	private int GetMaxLevel(){
 		int replace = 1;
 		
 		WriteData writer = new WriteData();

@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules under the jobs: high scores, the piece queue and the sounds component.
+/// The rules the game rests on: high scores, the piece queue and the sounds component.
 /// </summary>
 public class RuleTests : Play
 {
